@@ -17,10 +17,11 @@ namespace CydaRex
         public delegate void ProgressMessageCallback(string conversionStatusMessage, string fileTrackingId);
         public static void PercentCompleteCallbacks(int value, string fileTrackingId)
         {
+            Console.WriteLine("Percentage Complete = {0}", value);
         }
         public static void StatusMessageCompleteCallbacks(string message, string fileTrackingId)
         {
-            
+            Console.WriteLine(message);
         }
 
         public void setProgressCallbacks(int value)
