@@ -18,7 +18,6 @@ public class TalveviaIdReaderTests
 
         Assert.Equal(0, status);
         Assert.Equal("InDesign bytes", File.ReadAllText(input + ".txt"));
-        Assert.Contains("Percentage Complete = 100", console.ToString());
-        Assert.Contains(input + ".txt", console.ToString());
+        Assert.Equal($"Percentage Complete = 0\nPercentage Complete = 100\n{input}.txt\n", console.ToString());
     }
 }
