@@ -47,7 +47,7 @@ namespace CydaRex
                 GC.KeepAlive(percentCallback);
                 GC.KeepAlive(messageCallback);
             }
-            catch(Exception ex)
+            catch(Exception)
             {
                 status = -999;
             }     
